@@ -20,6 +20,9 @@ public class ShrineAudio : MonoBehaviour {
 		if (Input.GetKeyDown (KeyCode.LeftControl)) {
 			Crouching = true;
 		}
+		if (Input.GetKeyUp (KeyCode.LeftControl)) {
+			Crouching = false;
+		}
 
 		// Crouching is reset right away so the delayed sound and END crossfade are scheduled once
 		// per Control press.

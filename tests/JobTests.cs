@@ -144,6 +144,7 @@ public class JobTests {
 		output = Play(ToGame + "enter Shrine\npress LeftControl\nwait 1.1\nexit Shrine");
 		Assert.Contains("GodAcceptance plays", output);
 		Assert.EndsWith("Snapshot Default over 1 s\nYOU'RE OUT\n", output);
+		Assert.DoesNotContain("END", Play(ToGame + "press LeftControl\nrelease LeftControl\nenter Shrine\nwait 1.1"));
 	}
 
 	[Fact]
