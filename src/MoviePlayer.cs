@@ -19,7 +19,7 @@ public class MoviePlayer : MonoBehaviour {
 
 	void Update(){
 		// Counts scaled time, so pausing timeScale also delays the load of scene 2.
-		movieTimer += (Time.deltaTime);
+		movieTimer += Time.deltaTime;
 		if (movieTimer >= movTexture.duration) {
 			Application.LoadLevel (2);
 		}

@@ -34,7 +34,7 @@ public class PleaseWork : MonoBehaviour {
 	void Update () {
 		// Runs only after EndSceneGod has set runTimer.
 		if (runTimer == true) {
-			fadePauseTimer += (Time.deltaTime);
+			fadePauseTimer += Time.deltaTime;
 		}
 	}
 

@@ -54,7 +54,7 @@ public class Raycasting : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (quitBool == true) {
-			quitTimer += (Time.deltaTime);
+			quitTimer += Time.deltaTime;
 			if (quitTimer >= 2.5f) {
 				print ("quitting");
 				Application.Quit();
@@ -118,7 +118,7 @@ public class Raycasting : MonoBehaviour {
 			playGodAttack = false;
 		}
 
-		ammo.text = (string.Empty + bullet + "/1");
+		ammo.text = bullet + "/1";
 	}
 
 	void Raycast()
