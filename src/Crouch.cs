@@ -22,7 +22,7 @@ public class Crouch : MonoBehaviour {
 		}
 		// Releasing crouch inside the shrine trigger keeps the crouched position, matching the
 		// end-condition rule in Raycasting.
-		if(Input.GetKeyUp(KeyCode.LeftControl) && Raycasting.r.inTheTrigger == false){
+		if(Input.GetKeyUp(KeyCode.LeftControl) && Raycasting.instance.inTheTrigger == false){
 			newCrouch = crouchPosA;
 		}
 

@@ -6,7 +6,7 @@ public class Raycasting : MonoBehaviour {
 	/// <summary>
 	/// Static handle set in Start; Crouch reads inTheTrigger through it.
 	/// </summary>
-	public static Raycasting r;
+	public static Raycasting instance;
 
 	bool win;
 	bool lose;
@@ -41,7 +41,7 @@ public class Raycasting : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		quit.text = " ";
-		r = this;
+		instance = this;
 		Cursor.lockState = CursorLockMode.Locked;
 		Cursor.visible = false;
 		Invoke ("GodIntroductionSoundPlay", 5.0f);
